@@ -10,8 +10,8 @@ namespace Curriculum_schedule
     public partial class AddCourse : PhoneApplicationPage
     {
         /// <summary>
-        /// One record is reused for every save on this page; each save appends this same instance
-        /// to the stored list.
+        /// The record being filled; each save starts a new one, so a course already saved is
+        /// never changed or appended again.
         /// </summary>
         CourseInfo courseInfoTemp = new CourseInfo();
         // 构造函数
@@ -131,20 +131,20 @@ namespace Curriculum_schedule
             }
         }
         /// <summary>
-        /// Unlike the back key, this navigates forward to MainPage, which adds a page to the back
-        /// stack.
+        /// Like the back key, this returns to the page before.
         /// </summary>
         private void CancelButton_Click(object sender, EventArgs e)
         {
             MessageBoxResult ask = MessageBox.Show("确认停止创建课程？","停止创建课程", MessageBoxButton.OKCancel);
             if (ask == MessageBoxResult.OK)
             {
-                NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
+                NavigationService.GoBack();
             }
         }
 
         private void SaveButton_Click(object sender, EventArgs e)
         {
+                courseInfoTemp = new CourseInfo();
                 courseInfoTemp.courseName = courseNameBox.Text;
                 courseInfoTemp.teacherName = teacherNameBox.Text;
 

@@ -104,6 +104,11 @@ namespace System.Windows.Navigation
         {
             return frame.Navigate(source);
         }
+
+        public void GoBack()
+        {
+            frame.GoBack();
+        }
     }
 
     public class NavigationEventArgs : EventArgs

@@ -41,6 +41,13 @@ namespace Curriculum_schedule.Tests
             Assert.Null(stored.detailInfo3);
             Assert.IsType<MainPage>(phone.Page);
             Assert.Contains(stored, ((ListBox)phone.Page.FindName("courseList")).ItemsSource.Cast<CourseInfo>());
+
+            // Back to the same form: a second save adds a new course and leaves the first as it was.
+            foreach (string line in new[] { "back", "courseNameBox 大学英语", "frequencyPicker 一周一节", "保存" })
+                phone.Type(line);
+            Assert.Equal(new[] { "高等数学", "大学英语" }, storedCourses().Select(c => c.courseName));
+            Assert.Equal("3", stored.detailInfo2.timeList.code);
+            Assert.Null(storedCourses()[1].detailInfo2);
         }
 
         [Fact]
