@@ -46,11 +46,11 @@ namespace Curriculum_schedule
             }
 
             // Press back key event
-            BackKeyPress += new EventHandler<CancelEventArgs>(AddCourse_BackKeyPress);
+            BackKeyPress += new EventHandler<CancelEventArgs>(TimeArrangement_BackKeyPress);
         }
 
         // When the back key is pressed, ask whether to stop editing
-        void AddCourse_BackKeyPress(object sender, CancelEventArgs e)
+        void TimeArrangement_BackKeyPress(object sender, CancelEventArgs e)
         {
             // Stop editing time settings
             var msgResult = MessageBox.Show("确认停止编辑时间安排？", "停止编辑时间安排", MessageBoxButton.OKCancel);
