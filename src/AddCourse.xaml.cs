@@ -207,11 +207,6 @@ namespace Curriculum_schedule
                     courseInfoTemp.detailInfo3 = detailInfoTemp3;
                 }
 
-                // The new instance is discarded at once; the stored entry is the page field
-                // itself.
-                CourseInfo courseInfos = new CourseInfo();
-                courseInfos = courseInfoTemp;
-
                 var settings =System.IO.IsolatedStorage.IsolatedStorageSettings.ApplicationSettings;
                  
                 ObservableCollection<CourseInfo> addCourseInfos=new ObservableCollection<CourseInfo>();
@@ -224,14 +219,14 @@ namespace Curriculum_schedule
                     // The stored collection is changed in place and then put back under the same
                     // key.
                     addCourseInfos = courseInfosTemp;
-                    addCourseInfos.Add(courseInfos);
+                    addCourseInfos.Add(courseInfoTemp);
                     // Remove comes first because Add throws when the key already exists.
                     settings.Remove("courseList");
                     settings.Add("courseList", addCourseInfos);
                 }
                 else
                 {
-                    addCourseInfos.Add(courseInfos);
+                    addCourseInfos.Add(courseInfoTemp);
                     // These settings are written to isolated storage when the application closes,
                     // or when Save is called, which this page never does.
                     settings.Add("courseList", addCourseInfos);
