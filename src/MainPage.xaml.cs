@@ -28,10 +28,6 @@ namespace Curriculum_schedule
             isoSettings.TryGetValue<ObservableCollection<CourseInfo>>("courseList", out cInfoList);
             courseList.ItemsSource = cInfoList;
 
-            IsolatedStorageSettings isoSettings2 = IsolatedStorageSettings.ApplicationSettings;
-            TimeSettingList timeSettingList = new TimeSettingList();
-            isoSettings2.TryGetValue<TimeSettingList>("timeSettings", out timeSettingList);
-
             // The first entry in ActiveTiles is the application's primary tile.
             ShellTile tileToFind = ShellTile.ActiveTiles.First();
             StandardTileData NewTileData = new StandardTileData();
