@@ -13,7 +13,7 @@ namespace Curriculum_schedule
         /// The record being filled; each save starts a new one, so a course already saved is
         /// never changed or appended again.
         /// </summary>
-        CourseInfo courseInfoTemp = new CourseInfo();
+        CourseInfo courseInfoTemp;
         // 构造函数
         public AddCourse()
         {
